@@ -14,22 +14,6 @@ using System.Xml;
 
 public class PaymentGateway_TestFederal : FT.BasePageUI
 {
-    protected new System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-
-    protected ASP.global_asax ApplicationInstance
-    {
-        get
-        {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
-
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!Page.IsPostBack)
