@@ -27,8 +27,8 @@ public class PaymentGateway_TestFederal : FT.BasePageUI
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(pgXmlFilePath);
                 XmlElement elem = (XmlElement)xmlDoc.GetElementsByTagName("AESKey")[0];
-                string AESVectorKey = elem.InnerText.ToString();
-                byte[] byeAESEncDecKey = System.Text.Encoding.ASCII.GetBytes(AESVectorKey);
+                string aesKey = elem.InnerText.ToString();
+                byte[] byeAESEncDecKey = System.Text.Encoding.ASCII.GetBytes(aesKey);
                 bankRequest.AESEncDecKey = byeAESEncDecKey;
                 bankRequest.AESInitVector = new byte[16];
                 if (Request.QueryString["qry"] != null)
